@@ -21,7 +21,7 @@ public class Odstevaj_in_koncaj : MonoBehaviour
 
     private void FixedUpdate()
     {
-        odstevajnje.text = string.Empty + cas_za_igro;
+        odstevajnje.text = cas_za_igro.ToString();
 
         if (cas_za_igro <= 0)
         {
